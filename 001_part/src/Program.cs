@@ -37,10 +37,10 @@ if (fromExtension || args.Length != 0 && args[0] == "browser")
     using var ended = new CancellationTokenSource();
     var output = browser.StandardOutput.BaseStream.CopyToAsync(Console.OpenStandardOutput());
     var errors = browser.StandardError.BaseStream.CopyToAsync(Console.OpenStandardError());
-    // Only the extension streams stdin; otherwise it is closed so the helper sees end of input at
-    // once.
+    // Only the extension streams stdin, closing it at end of input; otherwise it is closed so the
+    // helper sees end of input at once.
     if (fromExtension)
-        _ = Console.OpenStandardInput().CopyToAsync(browser.StandardInput.BaseStream, ended.Token);
+        _ = Console.OpenStandardInput().CopyToAsync(browser.StandardInput.BaseStream, ended.Token).ContinueWith(_ => browser.StandardInput.Close());
     else
         browser.StandardInput.Close();
     await browser.WaitForExitAsync();
