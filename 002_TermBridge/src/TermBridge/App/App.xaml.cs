@@ -18,7 +18,7 @@ public partial class App : Application
     {
         // The log is deleted only after the window activates, so a successful launch clears an
         // earlier failure; 0x10 shows the error icon.
-        try { window = new MainWindow(); window.Activate(); File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TermBridge", "startup-error.log")); }
+        try { window = new MainWindow(); window.Activate(); var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TermBridge", "startup-error.log"); if (File.Exists(log)) File.Delete(log); }
         catch (Exception e) { Record(e); MessageBox(0, "TermBridge 启动失败，请重新安装或查看本机启动诊断。", "TermBridge", 0x10); Exit(); }
     }
     private static void Record(Exception e)

@@ -30,7 +30,8 @@ internal sealed class Hotkey : IDisposable
         callback = (h, m, w, l, id, data) => { if (m == 0x312 && (nint)w == Id) { stop(); return 0; } return DefSubclassProc(h, m, w, l); };
         // The stop hotkey is Ctrl+Alt+Esc.
         // Global hotkeys can occupy a combination; never silently report a stop button that is unreachable.
-        if (!SetWindowSubclass(hwnd, callback, Id, 0) || !RegisterHotKey(hwnd, Id, 0x4003, 0x1B)) throw new InvalidOperationException("停止快捷键注册失败，请关闭占用 Ctrl+Alt+Esc 的程序后重开 App。");
+        // A failed registration removes the subclass again, so no window message reaches a dropped callback.
+        if (!SetWindowSubclass(hwnd, callback, Id, 0) || !RegisterHotKey(hwnd, Id, 0x4003, 0x1B)) { RemoveWindowSubclass(hwnd, callback, Id); throw new InvalidOperationException("停止快捷键注册失败，请关闭占用 Ctrl+Alt+Esc 的程序后重开 App。"); }
     }
 
     public void Dispose()
