@@ -27,7 +27,7 @@ internal sealed class Hotkey : IDisposable
     {
         window = hwnd;
         // 0x312 is WM_HOTKEY; 0x4003 adds no-repeat to Ctrl+Alt, so holding the keys fires once.
-        callback = (h, m, w, l, id, data) => { if (m == 0x312 && (nint)w == Id) { stop(); return 0; } return DefSubclassProc(h, m, w, l); };
+        callback = (h, m, w, l, id, data) => { if (m == 0x312 && w == Id) { stop(); return 0; } return DefSubclassProc(h, m, w, l); };
         // The stop hotkey is Ctrl+Alt+Esc.
         // Global hotkeys can occupy a combination; never silently report a stop button that is unreachable.
         // A failed registration removes the subclass again, so no window message reaches a dropped callback.
